@@ -1,0 +1,1 @@
+public enum HumanOrNPC { Human, NPC }

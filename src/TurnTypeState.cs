@@ -1,0 +1,1 @@
+public enum TurnTypeState { NotTurning, Turning }

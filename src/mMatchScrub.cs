@@ -1,0 +1,4 @@
+//A friendly match against one of the strongest teams
+public class mMatchScrub : mMatchInterface
+{
+}

@@ -1,0 +1,4 @@
+//A league or tournament match against the chosen opponent
+public class mMatchStandard : mMatchInterface
+{
+}

@@ -1,0 +1,4 @@
+//Mini game: defence
+public class mMiniGameDefense : mMatchInterface
+{
+}

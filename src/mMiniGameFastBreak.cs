@@ -1,0 +1,4 @@
+//Mini game: the fast break
+public class mMiniGameFastBreak : mMatchInterface
+{
+}

@@ -1,0 +1,4 @@
+//Mini game: passing
+public class mMiniGamePassing : mMatchInterface
+{
+}

@@ -1,0 +1,4 @@
+//Mini game: shooting
+public class mMiniGameShooting : mMatchInterface
+{
+}

@@ -1,0 +1,2 @@
+// Stand-in for Photon networking: PhotonTargets.
+public enum PhotonTargets { All, Others, MasterClient }

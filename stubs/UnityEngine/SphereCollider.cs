@@ -1,0 +1,10 @@
+// Stand-in for the Unity engine: UnityEngine.SphereCollider.
+namespace UnityEngine
+{
+    public class SphereCollider : Collider
+    {
+        public float radius = 0.5f;
+
+        internal override float Radius { get { return radius * transform.localScale.x; } }
+    }
+}

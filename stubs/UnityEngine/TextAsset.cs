@@ -1,0 +1,10 @@
+// Stand-in for the Unity engine: UnityEngine.TextAsset.
+namespace UnityEngine
+{
+    public class TextAsset : Object
+    {
+        public string text { get; private set; }
+
+        public TextAsset(string text) { this.text = text; }
+    }
+}
