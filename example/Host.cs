@@ -157,19 +157,25 @@ public class Host
     {
         output.WriteLine("-- scene " + Application.loadedLevel);
         foreach (GameObject go in Engine.allObjects)
-        {
-            if (!go.activeInHierarchy) continue;
-            Text text = go.GetComponent<Text>();
-            if (text != null && text.text != "") output.WriteLine(Path(go) + ": " + text.text);
-            foreach (AudioSource source in go.GetComponents<AudioSource>())
-                if (source.isPlaying) output.WriteLine("sound " + go.name + ": " + source.clip.name);
-            NavMeshAgent agent = go.GetComponent<NavMeshAgent>();
-            if (agent != null) output.WriteLine("player " + go.name + " at " + go.transform.position);
-        }
+            if (go.transform.parent == null) Show(go);
         if (Application.loadedLevel == 1 && mBall.instance != null)
             output.WriteLine("ball at " + mBall.instance.transform.position + ", " + mBallStateManager.instance.GetState()
                 + (mBall.instance.owner != null ? " by " + mBall.instance.owner.name : ""));
         foreach (string label in GUI.labels) output.WriteLine("GUI: " + label);
+    }
+
+    //In hierarchy order, so sorted lists show sorted
+    void Show(GameObject go)
+    {
+        if (!go.activeInHierarchy) return;
+        Text text = go.GetComponent<Text>();
+        if (text != null && text.text != "") output.WriteLine(Path(go) + ": " + text.text);
+        Button button = go.GetComponent<Button>();
+        if (button != null && !button.interactable) output.WriteLine(Path(go) + ": (locked)");
+        foreach (AudioSource source in go.GetComponents<AudioSource>())
+            if (source.isPlaying) output.WriteLine("sound " + go.name + ": " + source.clip.name);
+        if (go.GetComponent<NavMeshAgent>() != null) output.WriteLine("player " + go.name + " at " + go.transform.position);
+        for (int i = 0; i < go.transform.childCount; i++) Show(go.transform.GetChild(i).gameObject);
     }
 
     static string Path(GameObject go)

@@ -19,7 +19,6 @@ namespace UnityEngine
             this.name = name;
             transform = new Transform();
             transform.gameObject = this;
-            transform.name = name;
             components.Add(transform);
             Engine.objects.Add(this);
         }
@@ -54,7 +53,6 @@ namespace UnityEngine
                 if (GetComponent(r.m_Type0) == null) AddComponentSilently(r.m_Type0);
             Component c = (Component)Activator.CreateInstance(type);
             c.gameObject = this;
-            c.name = name;
             components.Add(c);
             return c;
         }

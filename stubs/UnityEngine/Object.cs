@@ -8,7 +8,9 @@ namespace UnityEngine
 {
     public class Object
     {
-        public string name = "";
+        string objectName = "";
+
+        public virtual string name { get { return objectName; } set { objectName = value; } }
         internal bool destroyed;
 
         public static void Destroy(Object obj)
@@ -39,6 +41,7 @@ namespace UnityEngine
             GameObject source = original as GameObject ?? ((Component)(Object)original).gameObject;
             Dictionary<Object, Object> map = new Dictionary<Object, Object>();
             GameObject copy = CopyTree(source, map);
+            copy.name = source.name + "(Clone)";
             foreach (KeyValuePair<Object, Object> pair in map)
                 if (pair.Value is Component && !(pair.Value is Transform))
                     CopyFields(pair.Key, pair.Value, map);
@@ -48,7 +51,7 @@ namespace UnityEngine
 
         static GameObject CopyTree(GameObject source, Dictionary<Object, Object> map)
         {
-            GameObject copy = new GameObject(source.name + "(Clone)");
+            GameObject copy = new GameObject(source.name);
             copy.tag = source.tag;
             copy.SetActiveSilently(source.activeSelf);
             map[source] = copy;
@@ -91,7 +94,7 @@ namespace UnityEngine
         {
             if (v == null) return true;
             Type t = v.GetType();
-            return t.IsValueType || v is string || v is Object || v is IList || t.IsSerializable;
+            return t.IsValueType || v is string || v is Object || v is IList || t.IsDefined(typeof(SerializableAttribute), false);
         }
 
         static object Remap(object v, Dictionary<Object, Object> map)
