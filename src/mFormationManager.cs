@@ -25,13 +25,13 @@ public class mFormationManager : MonoBehaviour
         _Formations = new Dictionary<string, Dictionary<Position_Names, Vector3>>();
         _Formations["Face_Off"] = Make(new Vector3(-10, 0, -6), new Vector3(-10, 0, 6), new Vector3(-14, 0, 0),
                                        new Vector3(1, 0, 0), new Vector3(0, 0, -10), new Vector3(0, 0, 10),
-                                       new Vector3(12, 0, -6), new Vector3(12, 0, 6), new Vector3(15, 0, 0), new Vector3(21, 0, 0));
+                                       new Vector3(12, 0, -6), new Vector3(12, 0, 6), new Vector3(15, 0, 0), new Vector3(19.5f, 0, 0));
         _Formations["Defense"] = Make(new Vector3(2, 0, -8), new Vector3(2, 0, 8), new Vector3(0, 0, 0),
                                       new Vector3(10, 0, -6), new Vector3(10, 0, 6), new Vector3(8, 0, 0),
-                                      new Vector3(16, 0, -5), new Vector3(16, 0, 5), new Vector3(13, 0, 0), new Vector3(21, 0, 0));
+                                      new Vector3(16, 0, -5), new Vector3(16, 0, 5), new Vector3(13, 0, 0), new Vector3(19.5f, 0, 0));
         _Formations["Fast_Break_Defense"] = Make(new Vector3(4, 0, -8), new Vector3(4, 0, 8), new Vector3(2, 0, 0),
                                                  new Vector3(9, 0, -8), new Vector3(9, 0, 8), new Vector3(7, 0, 0),
-                                                 new Vector3(17, 0, -4), new Vector3(17, 0, 4), new Vector3(14, 0, 0), new Vector3(21, 0, 0));
+                                                 new Vector3(17, 0, -4), new Vector3(17, 0, 4), new Vector3(14, 0, 0), new Vector3(19.5f, 0, 0));
     }
 
     private Dictionary<Position_Names, Vector3> Make(params Vector3[] spots)

@@ -4,7 +4,7 @@ using UnityEngine;
 public class mGoalieAI
 {
     private mAIManager _AI;
-    public float _Arc_Radius = 1.5f;
+    public float _Arc_Radius = 2.5f;
 
     public mGoalieAI(mAIManager n_AI)
     {

@@ -60,10 +60,10 @@ public class Game
     }
 
     //Puts the input player with the ball at x, where a shot from x > -10 is within scoring range
-    public Game Carry(float x)
+    public Game Carry(float x, float z = 0)
     {
         mPlayerControl player = MatchController.instance.GetInputPlayer();
-        player.transform.position = new Vector3(x, 0, 0);
+        player.transform.position = new Vector3(x, 0, z);
         player.NM_Agent.destination = player.transform.position;
         if (mBall.instance.owner != player) mBallStateManager.instance.MakeOwned(player);
         return Run("frames 1");
