@@ -4,7 +4,6 @@ using UnityEngine;
 public class mHandSwitchControl
 {
     private mPlayerControl _Player;
-    public bool isLeftHanded;
 
     public mHandSwitchControl(mPlayerControl n_Player)
     {
@@ -13,7 +12,6 @@ public class mHandSwitchControl
 
     public void TriggerSwitchHandsToLeft()
     {
-        isLeftHanded = true;
         _Player._Animator.SetBool("Left_Handed", true);
         Transform stick = _Player.GetStick().transform;
         stick.localPosition = new Vector3(-Mathf.Abs(stick.localPosition.x), stick.localPosition.y, stick.localPosition.z);

@@ -36,9 +36,4 @@ public class mPlayer
     {
         _Movement_State = n_State;
     }
-
-    public MovementStateManager.MOVE_STATE GetMovementState()
-    {
-        return _Movement_State;
-    }
 }

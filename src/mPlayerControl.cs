@@ -16,9 +16,9 @@ public class mPlayerControl : MonoBehaviour
     public Material _Lower_Material;
     public Material _Head_Material;
     public Material _Stick_Material;
-    private Color _Base_Color = Color.white;
-    private Color _Primary_Color = Color.white;
-    private Color _Secondary_Color = Color.white;
+    public Color _Base_Color = Color.white;
+    public Color _Primary_Color = Color.white;
+    public Color _Secondary_Color = Color.white;
 
     private mPlayer _Player;
     private mStick _Stick;
@@ -89,11 +89,6 @@ public class mPlayerControl : MonoBehaviour
     {
         _Secondary_Color = n_Color;
         Tint(_Stick_Material, n_Color);
-    }
-
-    public Color GetBaseColor()
-    {
-        return _Base_Color;
     }
 
     public void SetUpperMaterial(Material n_Material) { _Upper_Material = Tint(new Material(n_Material), _Base_Color); }

@@ -1008,8 +1008,7 @@ public class mUILeagueManager : MonoBehaviour
         confirm_Team_2_TXT.text = _Active_Enemy_Team_Data._Display_Name;
         confirm_Team_2_Flag.sprite = mDataManager.instance.GetIconSprite(_Active_Enemy_Team_Data._Team_Flag_ID);
 
-        // The stored game number appears to be 0-based here, since 1 is added to it for display.
-        confirm_Game_Info_TXT.text = "TOURNAMENT " + (mDataManager.instance.GetTournementGameNumber() + 1);
+        confirm_Game_Info_TXT.text = "TOURNAMENT " + mDataManager.instance.GetTournementGameNumber();
 
         // The enemy's materials are applied without colour first. The enemy uniform colours are
         // set near the end of this method, once the rosters are filled.

@@ -56,7 +56,7 @@ public class ArenaTests
         Assert.Equal(0.8f, enemy._Base_Uniform_Color.r, 3);
         Assert.Equal(0.5f, enemy._Base_Uniform_Color.g, 3);
         Assert.Equal(0.1f, enemy._Base_Uniform_Color.b, 3);
-        Assert.Equal(enemy._Base_Uniform_Color, Cpu.Goalie.GetObject().GetBaseColor());
+        Assert.Equal(enemy._Base_Uniform_Color, Cpu.Goalie.GetObject()._Base_Color);
     }
 
     [Fact]

@@ -98,15 +98,15 @@ public class LeagueTests
         Assert.True(league._Player_Object_1.gameObject.activeSelf && league._Player_Object_2.gameObject.activeSelf);
         Assert.Equal(GameController.instance._Team_Data._Base_Uniform_Color, league._Player_Object_1._Upper_Material.color);
         Assert.Equal("Helmet_" + otters._Head_Uniform_ID, league._Player_Object_2._Head_Material.name);
-        Assert.Equal(otters._Base_Uniform_Color, league._Player_Object_2.GetBaseColor());
-        Assert.True(league._Player_Object_2._Control.isLeftHanded);
+        Assert.Equal(otters._Base_Uniform_Color, league._Player_Object_2._Base_Color);
+        Assert.True(league._Player_Object_2._Animator.GetBool("Left_Handed"));
 
         game.Run("press Invert Away Colors");
         Assert.True(GameController.instance._Match_Opponnet_Color_Invert);
-        Assert.Equal(1 - otters._Base_Uniform_Color.r, league._Player_Object_2.GetBaseColor().r, 3);
+        Assert.Equal(1 - otters._Base_Uniform_Color.r, league._Player_Object_2._Base_Color.r, 3);
         game.Run("press Invert Away Colors");
         Assert.False(GameController.instance._Match_Opponnet_Color_Invert);
-        Assert.Equal(otters._Base_Uniform_Color, league._Player_Object_2.GetBaseColor());
+        Assert.Equal(otters._Base_Uniform_Color, league._Player_Object_2._Base_Color);
 
         game.Run("press Begin", "frames 15");
         Assert.Same(otters, GameController.instance.enemy_Team_Data);

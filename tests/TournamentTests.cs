@@ -26,6 +26,7 @@ public class TournamentTests
 
         game.Run("press Start Match");
         Assert.Equal("Ashford Hornets", Game.TextOf("Away Team"));
+        Assert.Equal("TOURNAMENT 1", Game.TextOf("Game Info"));
         Assert.Equal("Hornets", GameController.instance.enemy_Team_Data._Name);
     }
 
