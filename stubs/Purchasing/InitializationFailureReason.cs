@@ -1,5 +1,5 @@
 // Stand-in for Unity IAP: UnityEngine.Purchasing.InitializationFailureReason.
 namespace UnityEngine.Purchasing
 {
-    public enum InitializationFailureReason { PurchasingUnavailable, NoProductsAvailable, AppNotKnown }
+    public enum InitializationFailureReason { PurchasingUnavailable }
 }

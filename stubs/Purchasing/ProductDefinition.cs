@@ -5,12 +5,9 @@ namespace UnityEngine.Purchasing
     {
         public string id { get; private set; }
         public string storeSpecificId { get; private set; }
-        public ProductType type { get; private set; }
-
         public ProductDefinition(string id, ProductType type)
         {
             this.id = storeSpecificId = id;
-            this.type = type;
         }
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for Unity IAP: UnityEngine.Purchasing.PurchaseProcessingResult.
 namespace UnityEngine.Purchasing
 {
-    public enum PurchaseProcessingResult { Complete, Pending }
+    public enum PurchaseProcessingResult { Complete }
 }

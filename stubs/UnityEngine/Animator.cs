@@ -12,7 +12,6 @@ namespace UnityEngine
         public void SetInteger(string name, int value) { parameters[name] = value; }
         public void SetBool(string name, bool value) { parameters[name] = value; }
         public float GetFloat(string name) { return Get(parameters, name, 0f); }
-        public int GetInteger(string name) { return Get(parameters, name, 0); }
         public bool GetBool(string name) { return Get(parameters, name, false); }
 
         public void SetLookAtWeight(float weight) { ik["LookAtWeight"] = weight; }
@@ -21,7 +20,6 @@ namespace UnityEngine
         public void SetIKRotationWeight(AvatarIKGoal goal, float value) { ik[goal + "RotationWeight"] = value; }
         public void SetIKPosition(AvatarIKGoal goal, Vector3 position) { ik[goal + "Position"] = position; }
         public void SetIKRotation(AvatarIKGoal goal, Quaternion rotation) { ik[goal + "Rotation"] = rotation; }
-        public float GetIKPositionWeight(AvatarIKGoal goal) { return Get(ik, goal + "PositionWeight", 0f); }
         public Vector3 GetIKPosition(AvatarIKGoal goal) { return Get(ik, goal + "Position", Vector3.zero); }
 
         static T Get<T>(Dictionary<string, object> d, string key, T defaultValue)

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: UnityEngine.KeyCode.
 namespace UnityEngine
 {
-    public enum KeyCode { None, Space, Return, Escape, BackQuote, F1, JoystickButton7 }
+    public enum KeyCode { None, BackQuote, F1, JoystickButton7 }
 }

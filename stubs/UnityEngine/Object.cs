@@ -67,14 +67,13 @@ namespace UnityEngine
             return copy;
         }
 
-        // Copies what the inspector would serialise: public fields and [SerializeField] ones.
+        // Copies what the inspector would serialise: the public fields.
         static void CopyFields(Object from, Object to, Dictionary<Object, Object> map)
         {
             for (Type t = from.GetType(); t != typeof(Component) && t != null; t = t.BaseType)
             {
-                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
                 {
-                    if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
                     object v = f.GetValue(from);
                     if (!Serialized(v)) continue;
                     IList list = v as IList;

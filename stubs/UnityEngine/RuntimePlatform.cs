@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: UnityEngine.RuntimePlatform.
 namespace UnityEngine
 {
-    public enum RuntimePlatform { OSXPlayer, WindowsPlayer, IPhonePlayer, Android, LinuxPlayer, tvOS }
+    public enum RuntimePlatform { OSXPlayer, IPhonePlayer, LinuxPlayer, tvOS }
 }

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: UnityEngine.TextAnchor.
 namespace UnityEngine
 {
-    public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight }
+    public enum TextAnchor { UpperLeft }
 }
