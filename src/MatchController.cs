@@ -15,6 +15,7 @@ public class MatchController : MonoBehaviour
 
     private mPlayerControl _Input_Player;
     private mTeam _CPU_Team;
+    private mFormation _Face_Off;
 
     void Awake()
     {
@@ -24,6 +25,7 @@ public class MatchController : MonoBehaviour
     void Start()
     {
         GameController gc = GameController.instance;
+        _Face_Off = new mFormation(mFormationManager.instance.GetFormation("Face_Off"), null);
         // A mode started without a chosen opponent plays one from the team list.
         if (gc.enemy_Team_Data == null)
         {
@@ -74,7 +76,7 @@ public class MatchController : MonoBehaviour
 
     private Vector3 GetFaceOffSpot(mFormationManager.Position_Names n_Position, int n_Team_ID)
     {
-        return new mFormation(mFormationManager.instance.GetFormation("Face_Off"), null).GetTransformPosition(n_Position, n_Team_ID);
+        return _Face_Off.GetTransformPosition(n_Position, n_Team_ID);
     }
 
     public mPlayerControl GetInputPlayer()

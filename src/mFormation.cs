@@ -5,12 +5,10 @@ using System.Collections.Generic;
 public class mFormation
 {
     private Dictionary<mFormationManager.Position_Names, Vector3> _Spots;
-    private mTeam _Team;
 
     public mFormation(Dictionary<mFormationManager.Position_Names, Vector3> n_Spots, mTeam n_Team)
     {
         _Spots = n_Spots;
-        _Team = n_Team;
     }
 
     //Team 0's spots as given, every other team's mirrored on x
