@@ -38,7 +38,7 @@ public class MatchController : MonoBehaviour
         gc.active_Interface.SetTeams(local, visitor);
 
         mTeam human = gc.GetPlayerTeam();
-        _CPU_Team = human == local ? visitor : local;
+        _CPU_Team = gc.active_Interface.GetOtherTeam(human);
         SetInputPlayer(human.Midfielder_1.GetObject());
         new mAIManager(_CPU_Team);
 
@@ -131,14 +131,20 @@ public class MatchController : MonoBehaviour
         return n_Team.GetID() == 0 ? Visitor_Net : Local_Net;
     }
 
+    private List<mPlayer> AllPlayers()
+    {
+        mMatchInterface match = GameController.instance.active_Interface;
+        List<mPlayer> all = new List<mPlayer>(match.GetLocalTeam().player_List);
+        all.AddRange(match.GetVisitorTeam().player_List);
+        return all;
+    }
+
     //After a goal every player walks back to its face-off spot and celebrates on the way
     public void CelebrateGoal()
     {
         if (mBallStateManager.instance._Last_Shooting_Data == null)
             return;
-        mMatchInterface match = GameController.instance.active_Interface;
-        List<mPlayer> all = new List<mPlayer>(match.GetLocalTeam().player_List);
-        all.AddRange(match.GetVisitorTeam().player_List);
+        List<mPlayer> all = AllPlayers();
         for (int i = 0; i < all.Count; i++)
         {
             all[i].GetBrain().TryMoveTo(GetFaceOffSpot(all[i].GetFormationPosition(), all[i]._Team.GetID()));
@@ -149,9 +155,7 @@ public class MatchController : MonoBehaviour
     //Every player on its face-off spot in its default state and the ball loose at the centre
     public void ResetForFaceOff()
     {
-        mMatchInterface match = GameController.instance.active_Interface;
-        List<mPlayer> all = new List<mPlayer>(match.GetLocalTeam().player_List);
-        all.AddRange(match.GetVisitorTeam().player_List);
+        List<mPlayer> all = AllPlayers();
         mBallStateManager.instance.MakeFaceOff(Vector3.zero);
         for (int i = 0; i < all.Count; i++)
         {

@@ -76,7 +76,7 @@ public class MatchStateManager : MonoBehaviour
         SetState(Match_State.End_Of_Match);
         GameController gc = GameController.instance;
         mTeam player = gc.GetPlayerTeam();
-        mTeam other = player == gc.active_Interface.GetLocalTeam() ? gc.active_Interface.GetVisitorTeam() : gc.active_Interface.GetLocalTeam();
+        mTeam other = gc.active_Interface.GetOtherTeam(player);
         int goals_For = player._Team_Stats._Goals;
         int goals_Against = other._Team_Stats._Goals;
         bool won = goals_For > goals_Against;

@@ -55,8 +55,7 @@ public class mAIManager
     //Man to man: defenders mark attackers, middies middies, attackers defenders
     private void AssignTargets()
     {
-        mMatchInterface match = GameController.instance.active_Interface;
-        mTeam other = _Team == match.GetLocalTeam() ? match.GetVisitorTeam() : match.GetLocalTeam();
+        mTeam other = GameController.instance.active_Interface.GetOtherTeam(_Team);
         Mark(_Team.Defender_1, other.Attacker_1); Mark(_Team.Defender_2, other.Attacker_2); Mark(_Team.Defender_3, other.Attacker_3);
         Mark(_Team.Midfielder_1, other.Midfielder_1); Mark(_Team.Midfielder_2, other.Midfielder_2); Mark(_Team.Midfielder_3, other.Midfielder_3);
         Mark(_Team.Attacker_1, other.Defender_1); Mark(_Team.Attacker_2, other.Defender_2); Mark(_Team.Attacker_3, other.Defender_3);

@@ -73,7 +73,7 @@ public class mBallStateManager : MonoBehaviour
         {
             _Is_Face_Off = false;
             team._Team_Stats._Face_Off_Wins++;
-            OtherTeam(team)._Team_Stats._Face_Off_Loses++;
+            GameController.instance.active_Interface.GetOtherTeam(team)._Team_Stats._Face_Off_Loses++;
         }
         if (_State != Ball_State.Passing)
             team._Team_Stats._Ground_Balls++;
@@ -114,7 +114,7 @@ public class mBallStateManager : MonoBehaviour
     public void MakeShot(mPlayerControl n_Shooter, GameObject n_Net)
     {
         mTeam team = n_Shooter.GetPlayer()._Team;
-        mPlayer goalie = OtherTeam(team).Goalie;
+        mPlayer goalie = GameController.instance.active_Interface.GetOtherTeam(team).Goalie;
         _Last_Shooting_Data = new mShotData();
         _Last_Shooting_Data._Shooter = n_Shooter;
         _Last_Shooting_Data._Start = mBall.instance.transform.position;
@@ -193,7 +193,7 @@ public class mBallStateManager : MonoBehaviour
         mTeam shooting = _Last_Shooting_Data._Shooter.GetPlayer()._Team;
         if (_Last_Shooting_Data.b_Event == mConstants.SCORE_EVENT.SAVED)
         {
-            mTeam saving = OtherTeam(shooting);
+            mTeam saving = GameController.instance.active_Interface.GetOtherTeam(shooting);
             saving._Team_Stats._Saves++;
             mSoundManager.instance.TriggerGoalieCall(mSoundManager.instance._Goalie_Top_Center);
             mSoundManager.instance.TriggerMissSFX();
@@ -205,11 +205,5 @@ public class mBallStateManager : MonoBehaviour
             mBall.instance.Drop(_Last_Shooting_Data._End);
             SetState(Ball_State.Recently_Free);
         }
-    }
-
-    private mTeam OtherTeam(mTeam n_Team)
-    {
-        mTeam local = GameController.instance.active_Interface.GetLocalTeam();
-        return n_Team == local ? GameController.instance.active_Interface.GetVisitorTeam() : local;
     }
 }

@@ -20,6 +20,11 @@ public abstract class mMatchInterface
         return _Visitor_Team;
     }
 
+    public mTeam GetOtherTeam(mTeam n_Team)
+    {
+        return n_Team == _Local_Team ? _Visitor_Team : _Local_Team;
+    }
+
     public virtual bool isOnlineGame()
     {
         return false;
