@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// The arena's start: builds both teams from the player prefab on their face-off spots, picks the
-/// input player, gives the CPU team its AI and places the ball. Pass and Shoot are the HUD's buttons.
+/// input player, gives each team its AI and places the ball. Pass and Shoot are the HUD's buttons.
 /// </summary>
 public class MatchController : MonoBehaviour
 {
@@ -41,6 +41,7 @@ public class MatchController : MonoBehaviour
         _CPU_Team = gc.active_Interface.GetOtherTeam(human);
         SetInputPlayer(human.Midfielder_1.GetObject());
         new mAIManager(_CPU_Team);
+        new mAIManager(human);
 
         ResetForFaceOff();
         MatchStateManager.instance.SetState(MatchStateManager.Match_State.Start_Of_Match);
@@ -95,7 +96,10 @@ public class MatchController : MonoBehaviour
     void Update()
     {
         if (MatchStateManager.instance.GetState() == MatchStateManager.Match_State.Playing)
+        {
             _CPU_Team._AI_Manager.UpdateAI();
+            GameController.instance.GetPlayerTeam()._AI_Manager.UpdateAI();
+        }
     }
 
     //Passes to the nearest team-mate
@@ -169,5 +173,6 @@ public class MatchController : MonoBehaviour
             body.movement_Manager.ResetToDefaultState();
         }
         _CPU_Team._AI_Manager.ResetMode();
+        GameController.instance.GetPlayerTeam()._AI_Manager.ResetMode();
     }
 }

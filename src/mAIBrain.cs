@@ -1,6 +1,6 @@
 using UnityEngine;
 
-//One CPU player's decisions: whom it marks and where it moves
+//One player's AI decisions: whom it marks and where it moves
 public class mAIBrain
 {
     public enum Brain_State

@@ -2,9 +2,10 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// The CPU team's coach. While the other team has the ball it runs the fast-break defence after
-/// the change of possession and the end-field defence once the carrier is in our end; with the
-/// ball it carries it at the other net and shoots, and a loose ball is chased.
+/// A team's coach, which never steers the input player. While the other team has the ball it runs
+/// the fast-break defence after the change of possession and the end-field defence once the carrier
+/// is in our end; with the ball it carries it at the other net and shoots, and a loose ball is
+/// chased.
 /// </summary>
 public class mAIManager
 {
@@ -76,7 +77,7 @@ public class mAIManager
         if (!n_Move_Now)
             return;
         for (int i = 0; i < _Team.player_List.Count; i++)
-            if (_Team.player_List[i].GetObject() != mBall.instance.owner)
+            if (_Team.player_List[i].GetObject() != mBall.instance.owner && _Team.player_List[i].GetObject() != MatchController.instance.GetInputPlayer())
                 _Team.player_List[i].GetBrain().TryMoveTo(n_Formation.GetTransformPosition(_Team.player_List[i].GetFormationPosition(), _Team.GetID()));
     }
 
@@ -135,6 +136,11 @@ public class mAIManager
     private void Offense(mPlayerControl n_Carrier)
     {
         _Mode = AI_MODE.OFFENSE;
+        if (n_Carrier == MatchController.instance.GetInputPlayer())
+        {
+            _Goalie_AI.RunAI();
+            return;
+        }
         if (n_Carrier.GetPlayer() == _Team.Goalie)
         {
             mPlayer mate = mMathConstants.FindClosestPlayerToBall(_Team.player_List.FindAll(p => p != _Team.Goalie));
@@ -151,7 +157,7 @@ public class mAIManager
 
     private void ChaseLooseBall()
     {
-        mPlayer chaser = mMathConstants.FindClosestPlayerToBall(_Team.player_List.FindAll(p => p != _Team.Goalie));
+        mPlayer chaser = mMathConstants.FindClosestPlayerToBall(_Team.player_List.FindAll(p => p != _Team.Goalie && p.GetObject() != MatchController.instance.GetInputPlayer()));
         if (chaser != null && mBallStateManager.instance.GetState() != mBallStateManager.Ball_State.Shooting)
             chaser.GetBrain().TryMoveTo(mBall.instance.transform.position);
         _Goalie_AI.RunAI();

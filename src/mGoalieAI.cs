@@ -14,7 +14,7 @@ public class mGoalieAI
     public void RunAI()
     {
         mPlayer goalie = _AI._Team.Goalie;
-        if (goalie.GetObject() == mBall.instance.owner)
+        if (goalie.GetObject() == mBall.instance.owner || goalie.GetObject() == MatchController.instance.GetInputPlayer())
             return;
         Vector3 net = _AI.friendly_Net;
         Vector3 dir = mBall.instance.transform.position - net;

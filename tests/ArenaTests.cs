@@ -123,4 +123,36 @@ public class ArenaTests
         Assert.Equal(local_Offside, GameController.instance.GetLocalTeamOffsides());
         Assert.Equal(visitor_Offside, GameController.instance.GetVisitorTeamOffsides());
     }
+
+    [Fact]
+    public void PlayersTeamDefendsItsNetWhileTheInputPlayerKeepsToTheJoystick()
+    {
+        Game game = Game.WithTeam().Run("press Scrub Match", "frames 45");
+        mTeam mine = GameController.instance.GetPlayerTeam();
+        mPlayerControl me = MatchController.instance.GetInputPlayer();
+        Vector3 start = me.transform.position;
+        mPlayerControl carrier = Cpu.Midfielder_2.GetObject();
+        mBallStateManager.instance.MakeOwned(carrier);
+        for (int f = 0; f < 90 && mBall.instance.owner == carrier; f++) game.Run("frames 1");
+
+        mFormation face_Off = new mFormation(mFormationManager.instance.GetFormation("Face_Off"), null);
+        Assert.All(new[] { mine.Defender_1, mine.Defender_2, mine.Defender_3, mine.Goalie }, p =>
+        {
+            Vector3 spot = face_Off.GetTransformPosition(p.GetFormationPosition(), 0);
+            Vector3 now = p.GetObject().transform.position;
+            Assert.True(Vector3.Distance(now, spot) > 0.5f && Vector3.Distance(now, carrier.transform.position) < Vector3.Distance(spot, carrier.transform.position));
+        });
+        Assert.Equal(start, me.transform.position);
+    }
+
+    [Fact]
+    public void AiLeavesTheInputGoalieToClearTheBallItself()
+    {
+        Game game = Game.WithTeam().Run("press Scrub Match", "frames 45");
+        mPlayerControl goalie = GameController.instance.GetPlayerTeam().Goalie.GetObject();
+        mBallStateManager.instance.MakeOwned(goalie);
+        game.Run("frames 30");
+        Assert.Same(goalie, MatchController.instance.GetInputPlayer());
+        Assert.Same(goalie, mBall.instance.owner);
+    }
 }
