@@ -7,7 +7,6 @@ public class mBall : MonoBehaviour
 
     public mPlayerControl owner;
     public mPlayerControl last_Owner;
-    public mPlayerControl old_last_owner;
     public PhotonView network_View;
 
     void Awake()
@@ -45,7 +44,6 @@ public class mBall : MonoBehaviour
         if (owner == null)
             return;
         owner.stateManager.setState(mPlayerStateManager.mPlayerState.Idle);
-        old_last_owner = last_Owner;
         last_Owner = owner;
         owner = null;
     }

@@ -8,15 +8,17 @@ using UnityEngine.AI;
 public class mScoreTrigger : MonoBehaviour
 {
     public int TEAM_ID;
+    private bool _Goal_Tried;
 
     /// <summary>
     /// Also checked while the ball rests inside the trigger, so a ball that entered while it was
-    /// still carried, or outside a live state, can still score once it is loose.
+    /// still carried, or outside a live state, can still score once it is loose. The goal is tried
+    /// once until the ball enters again.
     /// </summary>
     private void OnTriggerStay(Collider other)
     {
         // A goal counts only while nobody holds the ball.
-        if (mBall.instance.owner == null)
+        if (mBall.instance.owner == null && !_Goal_Tried)
         {
             if (MatchStateManager.instance.GetState() == MatchStateManager.Match_State.Playing
                 || MatchStateManager.instance.GetState() == MatchStateManager.Match_State.Face_Off_Free
@@ -32,11 +34,9 @@ public class mScoreTrigger : MonoBehaviour
 
     private void OnTriggerEnter(Collider other)
     {
-        // In an online game, when the last owner's team is not this player's, this client does not
-        // act on the entry and leaves it to the other side.
-        if(GameController.instance.active_Interface.isOnlineGame() && mBall.instance.old_last_owner != null && mBall.instance.last_Owner.GetPlayer()._Team.GetID() != GameController.instance.GetPlayerID())
+        if (other.tag == "Ball")
         {
-            return;
+            _Goal_Tried = false;
         }
 
         if (mBall.instance.owner == null)
@@ -58,6 +58,13 @@ public class mScoreTrigger : MonoBehaviour
     /// </summary>
     private void TryScoreGoal()
     {
+        // In an online game, when the last owner's team is not this player's, this client does not
+        // act on the ball and leaves it to the other side.
+        if(GameController.instance.active_Interface.isOnlineGame() && mBall.instance.last_Owner != null && mBall.instance.last_Owner.GetPlayer()._Team.GetID() != GameController.instance.GetPlayerID())
+        {
+            return;
+        }
+        _Goal_Tried = true;
         mSoundManager.instance.PlayNetHit();
         // Offline, any loose ball in the net scores at once.
         if (!GameController.instance.active_Interface.isOnlineGame())

@@ -39,6 +39,25 @@ public class GoalTests
         Game game = Game.WithTeam().Run("press Multiplayer", "frames 45");
         PhotonView view = mBall.instance.network_View;
 
+        // The other side's shot into our net is left to its client, also while the ball lies there.
+        mPlayerControl cpu = Visitor.Attacker_1.GetObject();
+        cpu.transform.position = new Vector3(14, 0, 0);
+        mBallStateManager.instance.MakeOwned(cpu);
+        mBallStateManager.instance.MakeShot(cpu, MatchController.instance.Local_Net);
+        game.Run("frames 30");
+        Assert.Equal(0, Visitor._Team_Stats._Goals);
+
+        // A loose ball that can't score online rings the net once, not on every frame it lies there.
+        mBallStateManager.instance.MakeOwned(MatchController.instance.GetInputPlayer());
+        mBallStateManager.instance.MakeFaceOff(MatchController.instance.Visitor_Net.transform.position);
+        game.Run("frames 1");
+        AudioSource sfx = mSoundManager.instance._SFX_Source;
+        Assert.True(sfx.isPlaying);
+        sfx.Stop();
+        game.Run("frames 5");
+        Assert.False(sfx.isPlaying);
+        Assert.Equal(0, Local._Team_Stats._Goals);
+
         view.RPC("TryRegisterGoal", PhotonTargets.MasterClient, 1, 100f);
         Assert.Equal(1, Local._Team_Stats._Goals);
         view.RPC("AlertClientGoal", PhotonTargets.Others, 0, 42f);
