@@ -235,6 +235,7 @@ public class MovementStateManager
     public void SetToCelebrate()
     {
         _Move_State = MOVE_STATE.GOAL_CELEBRATION;
+        hasReachedCelebrateGoal = false;
         _Player._Animator.SetInteger("Movement_State", 0);
         _Player.NM_Agent.avoidancePriority = 0;
         _Player.NM_Agent.radius = 0.66f;
@@ -545,9 +546,10 @@ public class MovementStateManager
     }
     private void CelebrateMove()
     {
-        // A player who has reached its celebration spot, or who took the scoring shot, no longer
-        // moves or turns here. hasReachedCelebrateGoal is only ever set to true in this file.
-        if (hasReachedCelebrateGoal || (mBallStateManager.instance._Last_Shooting_Data != null && mBallStateManager.instance._Last_Shooting_Data._Shooter == _Player) )
+        // A player who has reached its celebration spot, or who took the scoring shot, or any player
+        // when no shot is recorded, no longer moves or turns here. SetToCelebrate clears
+        // hasReachedCelebrateGoal for each goal.
+        if (hasReachedCelebrateGoal || mBallStateManager.instance._Last_Shooting_Data == null || mBallStateManager.instance._Last_Shooting_Data._Shooter == _Player)
         {
             return;
         }
@@ -613,7 +615,7 @@ public class MovementStateManager
                         //null out the check for defenders
                         if (mBall.instance.owner == null || _Player.GetPlayer().GetBrain().GetAITarget() != mBall.instance.owner.GetPlayer())
                         {
-                            if (Vector3.Distance(_Player.NM_Agent.destination, _Player.transform.position) <= 4)
+                            if (Vector3.Distance(_Player.NM_Agent.destination, _Player.transform.position) <= DISTANCE_TO_SWAP_TO_GENERAL)
                             {
                                 Vector3 t_Net = Vector3.zero;
                                 if (_Player.GetPlayer()._Team.GetID() == 0)
@@ -649,9 +651,9 @@ public class MovementStateManager
                 }
                 else if(_Default_State == MOVE_STATE.FOCUSED_ENDFILED)
                 {
-                    // A focused default resumes once the player is within 5 units of its
-                    // destination.
-                    if(Vector3.Distance(_Player.NM_Agent.destination, _Player.transform.position) <= 5)
+                    // A focused default resumes once the player is closer than
+                    // DISTANCE_TO_SWAP_TO_GENERAL to its destination, where FocusedEndFieldMove keeps it.
+                    if(Vector3.Distance(_Player.NM_Agent.destination, _Player.transform.position) < DISTANCE_TO_SWAP_TO_GENERAL)
                     {
                         ResetToDefaultState();
                     }
@@ -877,7 +879,7 @@ public class MovementStateManager
             }
         }
 
-        if (MatchController.instance != null)
+        if (MatchController.instance != null && _Player.GetPlayer().GetBrain().GetAITarget() != null)
         {
             // Facing blends the ball direction, weighted 1.2, with the target direction, weighted
             // 1, so the player watches both. If the two cancel out the rotation is skipped.
@@ -898,14 +900,14 @@ public class MovementStateManager
         }
         if(_Animation_Velocity_Average >= .05f)
         {
-            // Travel is converted into the player's local frame. Below 0.66 forward the speed
-            // drops to 0.45 of stat speed, otherwise it is 0.8; with stat speed 7 that is 3.15 or
-            // 5.6.
+            // Travel is converted into the player's local frame. Moving backwards (below -0.66
+            // forward) the speed drops to 0.45 of stat speed, sideways (below 0.33) to 0.6,
+            // otherwise it is 0.8; with stat speed 7 that is 3.15, 4.2 or 5.6.
             Vector3 hey = _Player.transform.InverseTransformDirection(_Dir);
             hey = hey.normalized;
             _Player._Animator.SetFloat("transformedNormalisedTravelX", hey.x);
             _Player._Animator.SetFloat("transformedNormalisedTravelZ", hey.z);
-            if (hey.z < .66)
+            if (hey.z < -.66)
             {
                 _Player.NM_Agent.speed = _SPEED_WITH_STATS * _BACKSTEP_SPEED_MULTIPLER;
             }
@@ -983,7 +985,7 @@ public class MovementStateManager
             hey = hey.normalized;
             _Player._Animator.SetFloat("transformedNormalisedTravelX", hey.x);
             _Player._Animator.SetFloat("transformedNormalisedTravelZ", hey.z);
-            if (hey.z < .66)
+            if (hey.z < -.66)
             {
                 _Player.NM_Agent.speed = _SPEED_WITH_STATS * _BACKSTEP_SPEED_MULTIPLER;
             }

@@ -221,14 +221,14 @@ public class mDefensiveFastbreakAI
                    _Team.player_List[i].GetFormationPosition() == mFormationManager.Position_Names.Defender_2 ||
                    _Team.player_List[i].GetFormationPosition() == mFormationManager.Position_Names.Defender_3)
                 {
-                    if (_Team.player_List[i].GetBrain().GetAITarget() != mBall.instance.owner.GetPlayer())
+                    if (_Team.player_List[i].GetBrain().GetAITarget() != _Focus.GetPlayer())
                     {
-                        Vector3 _Owner_To_Net = (_AI.friendly_Net - mBall.instance.owner.GetPlayer().GetObject().transform.position);
+                        Vector3 _Owner_To_Net = (_AI.friendly_Net - _Focus.GetPlayer().GetObject().transform.position);
                         // y is dropped before normalising so that height differences do not skew
                         // the angle.
                         _Owner_To_Net = new Vector3(_Owner_To_Net.x, 0, _Owner_To_Net.z).normalized;
 
-                        Vector3 _Owner_To_Me = _Team.player_List[i].GetObject().transform.position - mBall.instance.owner.GetPlayer().GetObject().transform.position;
+                        Vector3 _Owner_To_Me = _Team.player_List[i].GetObject().transform.position - _Focus.GetPlayer().GetObject().transform.position;
                         _Owner_To_Me = new Vector3(_Owner_To_Me.x, 0, _Owner_To_Me.z).normalized;
 
                         float _Angle = Vector3.Angle(_Owner_To_Net, _Owner_To_Me);
@@ -297,7 +297,7 @@ public class mDefensiveFastbreakAI
 
             if (dist > 8)
             {
-                Vector3 _Dir = (new Vector3(_First_Cover_Target.transform.position.x, 0, _First_Cover_Target.transform.position.z) - new Vector3(_Player.transform.position.x, 0, _Player.transform.position.z)).normalized;
+                Vector3 _Dir = (new Vector3(_First_Cover_Target.transform.position.x, 0, _First_Cover_Target.transform.position.z) - new Vector3(_Cur_Pos.x, 0, _Cur_Pos.z)).normalized;
 
                 dest = _Cur_Pos + (_Dir * 4f);
             }

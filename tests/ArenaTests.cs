@@ -133,7 +133,17 @@ public class ArenaTests
         Vector3 start = me.transform.position;
         mPlayerControl carrier = Cpu.Midfielder_2.GetObject();
         mBallStateManager.instance.MakeOwned(carrier);
-        for (int f = 0; f < 90 && mBall.instance.owner == carrier; f++) game.Run("frames 1");
+        mPlayer[] backs = { mine.Defender_1, mine.Defender_2, mine.Defender_3 };
+        List<MovementStateManager.MOVE_STATE[]> moves = new List<MovementStateManager.MOVE_STATE[]>();
+        for (int f = 0; f < 90 && mBall.instance.owner == carrier; f++)
+        {
+            game.Run("frames 1");
+            moves.Add(backs.Select(p => p.GetObject().movement_Manager.GetCurrentMoveState()).ToArray());
+        }
+        // A defender near its spot settles into one movement instead of switching back the next frame.
+        for (int f = 2; f < moves.Count; f++)
+            for (int d = 0; d < 3; d++)
+                Assert.False(moves[f][d] != moves[f - 1][d] && moves[f][d] == moves[f - 2][d]);
 
         mFormation face_Off = new mFormation(mFormationManager.instance.GetFormation("Face_Off"), null);
         Assert.All(new[] { mine.Defender_1, mine.Defender_2, mine.Defender_3, mine.Goalie }, p =>
