@@ -15,7 +15,7 @@ public class mMathConstants
     }
     public static Vector3 GetPerpendicularDirectionRight(Vector3 _V)
     {
-        return new Vector3(_V.z, 0, _V.x).normalized;
+        return new Vector3(-_V.z, 0, _V.x).normalized;
     }
 
     /// <summary>

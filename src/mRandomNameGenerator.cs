@@ -38,12 +38,12 @@ public class mRandomNameGenerator : MonoBehaviour
 
     /// <summary>
     /// Random.Range with int arguments leaves out its upper bound, so the indices run from 0 to
-    /// Length - 2.
+    /// Length - 1.
     /// </summary>
     public string GetName()
     {
-        int _First = UnityEngine.Random.Range(0, _male_firstNames.Length - 1);
-        int _Last = UnityEngine.Random.Range(0, _male_lastNames.Length - 1);
+        int _First = UnityEngine.Random.Range(0, _male_firstNames.Length);
+        int _Last = UnityEngine.Random.Range(0, _male_lastNames.Length);
         // The result is always "First Last" with one space; the same name can come up more than
         // once.
         return _male_firstNames[_First] + " " + _male_lastNames[_Last];
