@@ -354,8 +354,7 @@ public class MovementStateManager
     //Retrieves current direction of the player
     private void GetDirection()
     {
-        float t_Time = Time.deltaTime;
-        if (t_Time == 0)
+        if (Time.deltaTime == 0)
             return;
         // Velocity comes from the position change since the previous LateUpdate, so any teleport
         // also shows up here as a spike for one frame.
@@ -530,17 +529,13 @@ public class MovementStateManager
             Vector3 t_Dir = Vector3.zero;
             if (MatchController.instance != null)
             {
-                Vector3 cool = mBall.instance.last_Owner.transform.position - _Player.transform.position;
-                cool = cool.normalized;
-                t_Dir = cool;
+                t_Dir = (mBall.instance.last_Owner.transform.position - _Player.transform.position).normalized;
             }
             if (t_Dir != Vector3.zero)
             {
                 _Player.transform.rotation = Quaternion.Lerp(_Player.transform.rotation, Quaternion.LookRotation(t_Dir, _Player.transform.up), Time.deltaTime * _RotationSpeed);
                  // Only the yaw is kept so the lerp never tips the player forward or sideways.
                  _Player.transform.eulerAngles = new Vector3(0, _Player.transform.eulerAngles.y, 0);
-
-                _Player.transform.eulerAngles = new Vector3(0, _Player.transform.eulerAngles.y, 0);
             }
         }
     }
@@ -586,7 +581,6 @@ public class MovementStateManager
         if (look_dir != Vector3.zero)
         {
             _Player.transform.rotation = Quaternion.Lerp(_Player.transform.rotation, Quaternion.LookRotation(look_dir, _Player.transform.up), Time.deltaTime * _RotationSpeed);
-            _Player.transform.eulerAngles = new Vector3(0, _Player.transform.eulerAngles.y, 0);
             _Player.transform.eulerAngles = new Vector3(0, _Player.transform.eulerAngles.y, 0);
         }
     }
@@ -638,8 +632,8 @@ public class MovementStateManager
                                 //If ball is more than sight up field
                                 if (dot <= -.5f)
                                 {
-                                    float t_dist_net_lerp = Vector3.Distance(t_Net, _Player.transform.position);
-                                    if (t_dist_net_lerp < 18f)
+                                    float t_dist_net = Vector3.Distance(t_Net, _Player.transform.position);
+                                    if (t_dist_net < 18f)
                                     {
                                         ResetToDefaultState();
                                         return;
@@ -895,23 +889,21 @@ public class MovementStateManager
         {
             _Player.transform.rotation = Quaternion.Lerp(_Player.transform.rotation, Quaternion.LookRotation(pos, _Player.transform.up), Time.deltaTime * _RotationSpeed);
             _Player.transform.eulerAngles = new Vector3(0, _Player.transform.eulerAngles.y, 0);
-
-            _Player.transform.eulerAngles = new Vector3(0, _Player.transform.eulerAngles.y, 0);
         }
         if(_Animation_Velocity_Average >= .05f)
         {
             // Travel is converted into the player's local frame. Moving backwards (below -0.66
             // forward) the speed drops to 0.45 of stat speed, sideways (below 0.33) to 0.6,
             // otherwise it is 0.8; with stat speed 7 that is 3.15, 4.2 or 5.6.
-            Vector3 hey = _Player.transform.InverseTransformDirection(_Dir);
-            hey = hey.normalized;
-            _Player._Animator.SetFloat("transformedNormalisedTravelX", hey.x);
-            _Player._Animator.SetFloat("transformedNormalisedTravelZ", hey.z);
-            if (hey.z < -.66)
+            Vector3 local_Dir = _Player.transform.InverseTransformDirection(_Dir);
+            local_Dir = local_Dir.normalized;
+            _Player._Animator.SetFloat("transformedNormalisedTravelX", local_Dir.x);
+            _Player._Animator.SetFloat("transformedNormalisedTravelZ", local_Dir.z);
+            if (local_Dir.z < -.66)
             {
                 _Player.NM_Agent.speed = _SPEED_WITH_STATS * _BACKSTEP_SPEED_MULTIPLER;
             }
-            else if (hey.z < .33)
+            else if (local_Dir.z < .33)
             {
                 _Player.NM_Agent.speed = _SPEED_WITH_STATS * _SIDESTEP_SPEED_MULTIPLYER;
             }
@@ -967,29 +959,25 @@ public class MovementStateManager
 			} else {
 				t_MyTargetPos = mBall.instance.transform.position;
 			}
-			Vector3 p_Pos = t_MyTargetPos - _Player.transform.position;
-			p_Pos = p_Pos.normalized;
-			pos = p_Pos;
+			pos = (t_MyTargetPos - _Player.transform.position).normalized;
         }
         if (pos != Vector3.zero)
         {
             _Player.transform.rotation = Quaternion.Lerp(_Player.transform.rotation, Quaternion.LookRotation(pos, _Player.transform.up), Time.deltaTime * _RotationSpeed);
             _Player.transform.eulerAngles = new Vector3(0, _Player.transform.eulerAngles.y, 0);
-
-            _Player.transform.eulerAngles = new Vector3(0, _Player.transform.eulerAngles.y, 0);
         }
  
         if(_Dir.magnitude >= .05f)
         {
-            Vector3 hey = _Player.transform.InverseTransformDirection(_Dir);
-            hey = hey.normalized;
-            _Player._Animator.SetFloat("transformedNormalisedTravelX", hey.x);
-            _Player._Animator.SetFloat("transformedNormalisedTravelZ", hey.z);
-            if (hey.z < -.66)
+            Vector3 local_Dir = _Player.transform.InverseTransformDirection(_Dir);
+            local_Dir = local_Dir.normalized;
+            _Player._Animator.SetFloat("transformedNormalisedTravelX", local_Dir.x);
+            _Player._Animator.SetFloat("transformedNormalisedTravelZ", local_Dir.z);
+            if (local_Dir.z < -.66)
             {
                 _Player.NM_Agent.speed = _SPEED_WITH_STATS * _BACKSTEP_SPEED_MULTIPLER;
             }
-            else if (hey.z < .33)
+            else if (local_Dir.z < .33)
             {
                 _Player.NM_Agent.speed = _SPEED_WITH_STATS * _SIDESTEP_SPEED_MULTIPLYER;
             }
