@@ -12,7 +12,7 @@ public class mDefensiveEndfieldAI
 
 
     /// <summary>
-    /// Unused by the methods shown.
+    /// Never read.
     /// </summary>
     private mPlayer _Temp_Cover_Default_Target; 
 
@@ -333,12 +333,12 @@ public class mDefensiveEndfieldAI
             if(Vector3.Distance(_Player.transform.position, mBall.instance.owner.transform.position) <= 3)
             {
                 Vector3 _To_Net = (_Our_Net_Pos - mBall.instance.owner.transform.position).normalized;
-                Vector3 _To_Focus = (_Player.transform.position - mBall.instance.owner.transform.position).normalized;
+                Vector3 _To_Player = (_Player.transform.position - mBall.instance.owner.transform.position).normalized;
 
                 // This is the cosine between "carrier to net" and "carrier to player". A value of
                 // 0.8 or more means the player is within about 37 degrees of the shooting line.
-                float _Angle = Vector3.Dot(_To_Net, _To_Focus);
-                if (_Angle >= 0.8f)
+                float _Dot = Vector3.Dot(_To_Net, _To_Player);
+                if (_Dot >= 0.8f)
                 {
                     if (!_Player.isBlocking)
                     {

@@ -23,7 +23,7 @@ public class mDefensiveFastbreakAI
     private mPlayerControl _Second_Cover_Target;
 
     /// <summary>
-    /// Counts possession changes since MakeActive. It is only written by the code shown.
+    /// Counts possession changes since MakeActive. It is written but never read.
     /// </summary>
     private int _Num_Changes;
     private Vector3 _Triangle_Center;
@@ -379,10 +379,10 @@ public class mDefensiveFastbreakAI
             if (Vector3.Distance(_Player.transform.position, mBall.instance.owner.transform.position) <= 3)
             {
                 Vector3 _To_Net = (_Our_Net_Pos - mBall.instance.owner.transform.position).normalized;
-                Vector3 _To_Focus = (_Player.transform.position - mBall.instance.owner.transform.position).normalized;
+                Vector3 _To_Player = (_Player.transform.position - mBall.instance.owner.transform.position).normalized;
 
-                float _Angle = Vector3.Dot(_To_Net, _To_Focus);
-                if (_Angle >= 0.8f)
+                float _Dot = Vector3.Dot(_To_Net, _To_Player);
+                if (_Dot >= 0.8f)
                 {
                     if (!_Player.isBlocking)
                     {
