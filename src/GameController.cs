@@ -387,7 +387,6 @@ public class GameController : MonoBehaviour {
 		mMatchUI.instance._Joysticks.SetActive( false );
 		mMatchUI.instance._Playing_Container.SetActive( false );
 		mMatchUI.instance._Transition_Image.gameObject.SetActive( true );
-		mMatchUI.instance._Transition_Image.gameObject.SetActive( true );
 
 		mSoundManager.instance.EndCrowdLoop();
 	}
@@ -472,8 +471,8 @@ public class GameController : MonoBehaviour {
     {
 		// Picks from the last ten team entries, so the team list needs at least 10 entries or the
 		// lower bound goes negative.
-		List<mTeamData> aux = mDataManager.instance._Teams_Data;
-		instance.enemy_Team_Data = aux[Random.Range(aux.Count - 10, aux.Count)];
+		List<mTeamData> teams = mDataManager.instance._Teams_Data;
+		instance.enemy_Team_Data = teams[Random.Range(teams.Count - 10, teams.Count)];
 		
 		// INVERTING COLOR DETECTION.
 		float r_diff = Mathf.Abs( (instance._Team_Data._Base_Uniform_Color.r*1000) - (instance.enemy_Team_Data._Base_Uniform_Color.r*1000) );

@@ -26,14 +26,12 @@ public class mMathConstants
     {
         // Points from B towards A, so the angle is measured against where B is facing.
         Vector2 dif = (new Vector2(A.position.x, A.position.z) - new Vector2(B.position.x, B.position.z)).normalized;
-        var angle = Vector2.Angle(dif, new Vector2(B.forward.x, B.forward.z));
-        return angle;
+        return Vector2.Angle(dif, new Vector2(B.forward.x, B.forward.z));
     }
     public static float GetAngleBetweenTwoVectors(Vector3 A, Vector3 B)
     {
         Vector2 dif = (new Vector2(A.x, A.z) - new Vector2(B.x, B.z)).normalized;
-        var angle = Vector2.Angle(dif, new Vector2(B.x, B.z));
-        return angle;
+        return Vector2.Angle(dif, new Vector2(B.x, B.z));
     }
 
     /// <summary>
@@ -42,8 +40,7 @@ public class mMathConstants
     /// </summary>
     public static float GetSignedAngle(Vector3 p1, Vector3 p2)
     {
-        float angle = Mathf.Atan2(p2.z - p1.z, p2.x - p1.x) * 180 / Mathf.PI;
-        return angle;
+        return Mathf.Atan2(p2.z - p1.z, p2.x - p1.x) * 180 / Mathf.PI;
     }
 
     /// <summary>
@@ -77,8 +74,6 @@ public class mMathConstants
     /// </summary>
     public static Vector3 ShotLerp(Vector3 Start, Vector3 End, Vector3 Start_Velocity, float _Time)
     {
-        Vector3 _Position = Vector3.zero;
-
         float _Vel_X = Start_Velocity.x * _Time;
         float _Vel_Z = Start_Velocity.z * _Time;
         float _Vel_Y = Start_Velocity.y * _Time;
@@ -86,9 +81,7 @@ public class mMathConstants
         float _Vel_Y_G = (.5f * STAT_SCALER_CONSTS._SHOT_GRAVITY * Mathf.Pow(_Time, 2));
         float _Vel_Y_Add = _Vel_Y + _Vel_Y_G;
 
-        _Position = new Vector3(Start.x + _Vel_X, Start.y + _Vel_Y_Add, Start.z + _Vel_Z);
-
-        return _Position;
+        return new Vector3(Start.x + _Vel_X, Start.y + _Vel_Y_Add, Start.z + _Vel_Z);
     }
 
 }

@@ -109,7 +109,7 @@ public class mScoreTrigger : MonoBehaviour
                     else
                     {
                         // Other clients only ask the host, which decides whether the goal counts.
-                        mBall.instance.network_View.RPC("TryRegisterGoal", PhotonTargets.MasterClient, TEAM_ID, MatchStateManager.instance.Match_Time); ;
+                        mBall.instance.network_View.RPC("TryRegisterGoal", PhotonTargets.MasterClient, TEAM_ID, MatchStateManager.instance.Match_Time);
                     }
 
                 }

@@ -820,7 +820,7 @@ public class mUILeagueManager : MonoBehaviour
 
         if(mDataManager.instance.GetShotsOnGOalCurrentSeason() != 0)
         {
-            save_PerCent  = (float)mDataManager.instance.GetGoalSavesCurrentSeason() / (float)mDataManager.instance.GetShotsOnGOalCurrentSeason();
+            save_PerCent  = (float)mDataManager.instance.GetGoalSavesCurrentSeason() / mDataManager.instance.GetShotsOnGOalCurrentSeason();
         }
         
         _Stats_Save_Percent.text = "SAVE %:\t" + (save_PerCent).ToString();
@@ -1035,8 +1035,6 @@ public class mUILeagueManager : MonoBehaviour
         
 
 
-        List<mPlayerData> _Player = GameController.instance._Team_Data.GetTeamData();
-
         // Roster order in the player's column is three middies, three attackers, three defenders,
         // then the goalie. confirm_Players_Player must hold at least ten labels.
         confirm_Players_Player[0].SetData(GameController.instance._Team_Data.Middie_1);
@@ -1121,8 +1119,6 @@ public class mUILeagueManager : MonoBehaviour
 
         
 
-
-         List<mPlayerData> _Player = GameController.instance._Team_Data.GetTeamData();
 
         confirm_Players_Player[0].SetData(GameController.instance._Team_Data.Middie_1);
         confirm_Players_Player[1].SetData(GameController.instance._Team_Data.Middie_2);
@@ -1397,9 +1393,6 @@ public class mUILeagueManager : MonoBehaviour
 
         List<mTeamData> Subset1 = mDataManager.instance.GetTournementTeams(1);
 
-        string t1 = string.Empty;
-        string t2 = string.Empty;
-
         // Round 1 pairs seed n with seed 17 - n, so seed 1 meets 16 and seed 8 meets 9. The subset
         // must hold 16 teams.
         SetBracketGameData(Bracket_Round1_Game1, Subset1[0]._Name, 1, Subset1[15]._Name, 16);
@@ -1562,7 +1555,6 @@ public class mUILeagueManager : MonoBehaviour
         List<mTeamData> Sub3 = new List<mTeamData>();
 
         int count = totalTeams.Count;
-        int max = totalTeams.Count / 2;
         for(int i = 0; i < count; i+=2)
         {
             int child = i + 1;
